@@ -32,6 +32,7 @@ public class PlayerController : MonoBehaviour {
         //check if it's android plateform or not
         if (androidPlateform)
         {
+            position = transform.position;
             // Tilt steering: the device's x tilt times speed moves the player sideways each frame.
             position.x += Input.acceleration.x * Time.deltaTime * PlayerSpeed;
             // The fixed 0.03 is added every frame on top of tilt, so the player drifts upward when
