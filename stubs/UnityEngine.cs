@@ -59,11 +59,12 @@ namespace UnityEngine {
     // Kept in a small file in the working folder, so that the values outlive a restart.
     public static class PlayerPrefs {
         const string file = "prefs.txt";
+        static Dictionary<string, int> prefs;
 
         static Dictionary<string, int> Load()
         {
-            if (!File.Exists(file)) return new Dictionary<string, int>();
-            return File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]));
+            if (prefs == null) prefs = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
+            return prefs;
         }
 
         public static int GetInt(string key)
@@ -74,9 +75,14 @@ namespace UnityEngine {
 
         public static void SetInt(string key, int value)
         {
-            var prefs = Load();
-            prefs[key] = value;
+            Load()[key] = value;
             File.WriteAllLines(file, prefs.Select(p => p.Key + "=" + p.Value));
+        }
+
+        public static void DeleteAll()
+        {
+            prefs = null;
+            File.Delete(file);
         }
     }
 

@@ -14,7 +14,7 @@ public class GameTests {
 
     public GameTests()
     {
-        File.Delete("prefs.txt");
+        PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
         Input.acceleration = new Vector3();
         Advertisement.ready = true;
