@@ -42,9 +42,8 @@ public class PlayerController : MonoBehaviour {
         }
         else if (!androidPlateform)
         {
-             // After this, the cached position overwrites the move, so this branch only ever
-             // restores the last position.
              transform.position += new Vector3(Input.GetAxis("Horizontal") * Time.deltaTime * PlayerSpeed, Input.GetAxis("Vertical") * Time.deltaTime * PlayerSpeed, 0);
+            position = transform.position;
             transform.position = position;
         }
         //updating the position value

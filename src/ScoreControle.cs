@@ -76,7 +76,7 @@ public class ScoreControle : MonoBehaviour {
         Life--;
         // Lives can be pushed below zero by repeated hits while paused, so the check is <= rather
         // than ==.
-        if(Life <= 0)
+        if(Life <= 0 && !gameover)
         {
             //collapsing the game
             gameoverfunc();
@@ -112,6 +112,7 @@ public class ScoreControle : MonoBehaviour {
         else if (Advertisement.IsReady()){
             //loading ads
             ShowAds();
+            SceneManager.LoadScene("Level1");
         }
         else
         {

@@ -35,6 +35,7 @@ public class uimanager : MonoBehaviour {
         {
             //loading ads
             ShowAds();
+            SceneManager.LoadScene("Level1");
         }
         else
         {

@@ -179,7 +179,7 @@ public class GameTests {
         Assert.Equal("Mainmenu", SceneManager.loaded);
     }
 
-    // Four plays load Level1, the fifth shows an advert; with none ready the count goes to 2.
+    // Each play loads Level1, the fifth shows an advert too; with none ready the count goes to 2.
     void CountsAdverts(string scene, Action play)
     {
         for (int i = 1; i <= 5; i++)
@@ -187,7 +187,7 @@ public class GameTests {
             Load(scene);
             var first = Engine.objects[0];
             play();
-            Assert.Equal(i < 5, Engine.objects[0] != first && SceneManager.loaded == "Level1");
+            Assert.True(Engine.objects[0] != first && SceneManager.loaded == "Level1");
             Assert.Equal(i % 5, PlayerPrefs.GetInt("adCounter"));
         }
         Assert.Contains("advert shown", output.ToString());
