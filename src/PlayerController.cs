@@ -43,8 +43,6 @@ public class PlayerController : MonoBehaviour {
         else if (!androidPlateform)
         {
              transform.position += new Vector3(Input.GetAxis("Horizontal") * Time.deltaTime * PlayerSpeed, Input.GetAxis("Vertical") * Time.deltaTime * PlayerSpeed, 0);
-            position = transform.position;
-            transform.position = position;
         }
         //updating the position value
         position = transform.position;
